@@ -70,7 +70,7 @@ namespace Autodesk.ProcessPower.PnPCommonUIMgdCs
                 dialogSize.Height = m_descText.Size.Height;
                 // The label grows by the same amount as the dialog; a 400 width widened to 440
                 // adds 40.
-                dialogSize.Width = dialogWidth > dlgWidth ? m_descText.Size.Width + (dialogWidth - dlgWidth) : dialogSize.Width;
+                dialogSize.Width = dialogWidth > dlgWidth ? m_descText.Size.Width + (dialogWidth - dlgWidth) : m_descText.Size.Width;
                 m_descText.Size = dialogSize;
             }
         }
