@@ -26,7 +26,10 @@ static class Program
         else if (mode == "message")
             new WarningMsgDlg(owner, msg, title, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning).ShowModalDialog(true);
         else
+        {
             Console.WriteLine("usage: example tag | line | warning MSG TITLE | message MSG TITLE");
+            return;
+        }
         Console.WriteLine("closed");
     }
 }
