@@ -45,6 +45,7 @@ namespace Autodesk.ProcessPower.PnPCommonUIMgdCs
                 {
                     ++tagTipWidth;
                 }
+                g.Dispose();
 
                 this.Text = Resources.IDS_TAGUNIQUENESS_DIALOG_NAME;
                 m_descText.Text = Resources.IDS_TAGUNIQUENESS_DIALOG_BODY;

@@ -103,7 +103,7 @@ namespace Autodesk.ProcessPower.PnPCommonUIMgdCs
             base.OnPaint(e);
             // The text is drawn from a fixed point on every paint and is not wrapped to the window
             // width.
-            e.Graphics.DrawString(m_sMessage, this.Font, new SolidBrush(Color.Black), new PointF(50, 30));
+            e.Graphics.DrawString(m_sMessage, this.Font, Brushes.Black, new PointF(50, 30));
         }
 
         //showModal dialog
@@ -111,13 +111,12 @@ namespace Autodesk.ProcessPower.PnPCommonUIMgdCs
         {
             if (bUseSystem)
             {//run outside and inside UI session
-                // Both paths need a non-null owner, and the owner's parent, not the owner, becomes
-                // the parent window.
-                MessageBox.Show(m_owner.Parent, m_sMessage, m_sTitle, m_buttons, m_messageIcon);
+                // The owner becomes the parent window on both paths.
+                MessageBox.Show(m_owner, m_sMessage, m_sTitle, m_buttons, m_messageIcon);
             }
             else
             {//run inside UI session to hava a native AutoCAD look and feel dialog
-                Application.ShowModalDialog(m_owner.Parent, this); 
+                Application.ShowModalDialog(m_owner, this); 
             }
 
             // Disposed on both paths, so an instance can be shown only once.
