@@ -20,7 +20,8 @@ static class Program
 
         string msg = args.Length > 1 ? args[1] : "Message";
         string title = args.Length > 2 ? args[2] : "Title";
-        Form owner = new Form();
+        Form owner = new Form { Text = "Owner", Size = new Size(600, 400) };
+        owner.Show();
         if (mode == "warning")
             new WarningMsgDlg(owner, msg, title, new Font(FontFamily.GenericSansSerif, 10f)).ShowModalDialog(false);
         else if (mode == "message")
