@@ -52,13 +52,13 @@ namespace Autodesk.ProcessPower.PnPCommonUIMgdCs
 
         private void InitializeComponent()
         {
-            base.ShowIcon = true;
-            base.ShowInTaskbar = false;
-            base.MinimizeBox = false;
-            base.MaximizeBox = false;
-            base.Size = new Size(410, 160);
-            base.FormBorderStyle = FormBorderStyle.FixedDialog;
-            base.StartPosition = FormStartPosition.CenterParent;
+            this.ShowIcon = true;
+            this.ShowInTaskbar = false;
+            this.MinimizeBox = false;
+            this.MaximizeBox = false;
+            this.Size = new Size(410, 160);
+            this.FormBorderStyle = FormBorderStyle.FixedDialog;
+            this.StartPosition = FormStartPosition.CenterParent;
         
             Button btnOk = new Button();
             btnOk.Text = Resources.IDS_BTNOK;
